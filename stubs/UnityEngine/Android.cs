@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public class AndroidJavaObject {
+	public class AndroidJavaObject : IDisposable {
 		public static List<string> s_calls = new List<string>();
 		string m_name;
 
@@ -16,6 +16,8 @@ namespace UnityEngine {
 			s_calls.Add(call);
 			Console.WriteLine(call);
 		}
+
+		public void Dispose() { }
 
 		public override string ToString() { return m_name; }
 	}

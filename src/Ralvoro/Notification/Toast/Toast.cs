@@ -23,6 +23,9 @@ namespace Ralvoro.Notification.Toast {
 			// The enum's int value is passed on, so LENGTH_SHORT is 0 and LENGTH_LONG is 1; keep
 			// that order.
 			_action.CallStatic("show", currentActivity, _message, (int)_duration);
+			_action.Dispose();
+			currentActivity.Dispose();
+			_jc.Dispose();
 			
 		}		
 	}
