@@ -58,8 +58,8 @@ public class C_NLO : MonoBehaviour {
 				
 			}
 			else{
-				switch ((int)mc_fire.f_Effect()) {
-					case (int)Enums.Gun.left:
+				switch (mc_fire.f_Effect()) {
+					case Enums.Gun.left:
 						mc_moving.mc_view.mc_audio.f_PlayBaxLeft();
 						break;
 					default:
