@@ -78,9 +78,9 @@ public class C_NLO : MonoBehaviour {
 		
 	}
 	
-	public C_NLO f_SetData(C_Moving _mc_Moving, int _idMLO) {
+	public C_NLO f_SetData(C_Moving _mc_Moving, int _idNLO) {
 		
-		m_idNLO = _idMLO;
+		m_idNLO = _idNLO;
 		
 		mc_moving = _mc_Moving;
 		
