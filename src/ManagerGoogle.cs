@@ -15,7 +15,7 @@ public class ManagerGoogle : MonoBehaviour {
 	private const string M_INTER_ID = "ca-app-pub-0000000000000000/0000000000";
 	private const string M_SERVICE_ID ="";
 	
-	private const string M_GOOGLE_URL_PACKEGE = "market://details?id=com.TalvoNor.ForBoys";
+	private const string M_GOOGLE_URL_PACKAGE = "market://details?id=com.TalvoNor.ForBoys";
 	
 	/// <summary>
 	/// Static rather than const so the default position and offsets can be passed on as plain
@@ -118,7 +118,7 @@ public class ManagerGoogle : MonoBehaviour {
 		GAB.f_Track_Event (new GAB_Event(GAB_Event.Category.GoTo, GAB_Event.ActionGoTo.AssessGoogle, "RATED", 0));
 		
 		// Переходим по ссылке
-		Application.OpenURL( M_GOOGLE_URL_PACKEGE );
+		Application.OpenURL( M_GOOGLE_URL_PACKAGE );
 	}
 	
 	#endregion
