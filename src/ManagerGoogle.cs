@@ -126,7 +126,7 @@ public class ManagerGoogle : MonoBehaviour {
 	#region Запуск сервиса
 	public static void f_ServiceInit(){
 		
-		Service.f_ServiceInit(string.Empty);
+		Service.f_ServiceInit(M_SERVICE_ID);
 		
 	}
 	
