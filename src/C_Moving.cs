@@ -91,7 +91,7 @@ public class C_Moving : MonoBehaviour {
 		// Stopping first prevents two spawn loops running side by side when a round is restarted.
 		StopCoroutine("Moving");
 		
-		C_View.M_COUNT_RAUNDS++;
+		C_View.M_COUNT_ROUNDS++;
 		
 		s_stepLevel = 1;
 		

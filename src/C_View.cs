@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class C_View : MonoBehaviour {
 	
-	public static int 		M_COUNT_RAUNDS;
+	public static int 		M_COUNT_ROUNDS;
 	
 	public C_Audio 			mc_audio;
 	public C_Numbers 		mc_number;
