@@ -58,7 +58,7 @@ public class C_GameResult {
 	}
 	
 	public string f_GetRoundTime(){
-		return C_Numbers.f_GetTimeCnvector( (int)Time.time - s_time );
+		return C_Numbers.f_GetTimeFormatted( (int)Time.time - s_time );
 	}
 					
 }

@@ -22,7 +22,7 @@ public class C_Numbers : MonoBehaviour {
 	
 	public void f_DisplayScoreFinish( int _score ){	_textScoreFinish.text = _score.ToString();	}
 	
-	public void f_DisplayTimeFinish( int _seconds ){	_textTimeFinish.text = f_GetTimeCnvector( _seconds );	}
+	public void f_DisplayTimeFinish( int _seconds ){	_textTimeFinish.text = f_GetTimeFormatted( _seconds );	}
 	
 	/// <summary>
 	/// Stores the score only when it beats the kept best, then shows the best.
@@ -37,7 +37,7 @@ public class C_Numbers : MonoBehaviour {
 		
 	}
 	
-	public static string f_GetTimeCnvector( int _seconds ){
+	public static string f_GetTimeFormatted( int _seconds ){
 		return string.Format( "{0:00}:{1:00}", _seconds / 60, _seconds % 60 );
 	}
 	

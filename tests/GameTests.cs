@@ -75,7 +75,7 @@ public class GameTests {
 
 	[Fact]
 	public void NumbersFormatTimeAndKeepOnlyABeatenBest() {
-		Assert.Equal("02:05", C_Numbers.f_GetTimeCnvector(125));
+		Assert.Equal("02:05", C_Numbers.f_GetTimeFormatted(125));
 		C_Numbers _number = f_Start().mc_number;
 		_number.f_SetScoreMax(7);
 		_number.f_SetScoreMax(3);
