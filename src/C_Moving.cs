@@ -32,9 +32,9 @@ public class C_Moving : MonoBehaviour {
 	private float 			m_stepCur;
 	private int 			m_stepLevel = 1;
 	
-	private float 			m_interstitionTime;
-	private float 			m_interstitionTimeStep = 89;
-	private float 			m_interstitionTimeStepCur;
+	private float 			m_interstitialTime;
+	private float 			m_interstitialTimeStep = 89;
+	private float 			m_interstitialTimeStepCur;
 	
 	public bool s_isMoving{
 		get{ return m_isMoving;}
@@ -61,18 +61,18 @@ public class C_Moving : MonoBehaviour {
 		set{ m_stepLevel = value;}
 	}
 	
-	public float s_interstitionTime{
-		get{ return m_interstitionTime;}
-		set{ m_interstitionTime = value;}
+	public float s_interstitialTime{
+		get{ return m_interstitialTime;}
+		set{ m_interstitialTime = value;}
 	}
 	
-	public float s_interstitionTimeStepCur{
-		get{ return m_interstitionTimeStepCur;}
-		set{ m_interstitionTimeStepCur = value;}
+	public float s_interstitialTimeStepCur{
+		get{ return m_interstitialTimeStepCur;}
+		set{ m_interstitialTimeStepCur = value;}
 	}
 	
-	public float s_interstitionTimeStep{
-		get{ return m_interstitionTimeStep;}
+	public float s_interstitialTimeStep{
+		get{ return m_interstitialTimeStep;}
 	}
 		
 	void Start () {

@@ -86,10 +86,10 @@ public class C_View : MonoBehaviour {
 			mc_moving._butStop.SetActive( false );
 			_butPlay.SetActive( true );
 			
-			// An interstitial at most once each s_interstitionTimeStep seconds.
-			if( Time.time - mc_moving.s_interstitionTime >= mc_moving.s_interstitionTimeStep ){
+			// An interstitial at most once each s_interstitialTimeStep seconds.
+			if( Time.time - mc_moving.s_interstitialTime >= mc_moving.s_interstitialTimeStep ){
 				ManagerGoogle.f_InterShow();
-				mc_moving.s_interstitionTime = Time.time;
+				mc_moving.s_interstitialTime = Time.time;
 			}
 		}
 		
