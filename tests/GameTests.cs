@@ -212,7 +212,7 @@ public class GameTests {
 		_view.mc_moving.f_Affected(Vector3.zero, 0);
 		_view.mc_moving.f_MovingStop();
 		Host.f_Run(1.5f);
-		_view.mc_moving.s_interstitialTime = Time.time - 89;
+		_view.mc_moving.s_interstitialTime = Time.time - _view.mc_moving.s_interstitialTimeStep;
 		int _shown = Inter.s_shown;
 		Scene.f_Tap("finish");
 		Host.f_Frame(Host.M_STEP);
